@@ -1,0 +1,5 @@
+using HMS.MW4.COMMON;
+
+namespace VelveVio
+{
+}

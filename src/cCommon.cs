@@ -1,0 +1,9 @@
+namespace VelveVio
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    public class cCommon
+    {
+    }
+}
