@@ -41,7 +41,8 @@ namespace VelveVio
                 }
             }
             sb.AppendLine("endsolid " + Path.GetFileNameWithoutExtension(strDEMfile));
-            File.WriteAllText(strSTLfile, sb.ToString());
+            // Slashes, as for the grid read above: Mono does not map backslashes in a path with a drive letter.
+            File.WriteAllText(strSTLfile.Replace('\\', '/'), sb.ToString());
         }
 
         private static double[] Vertex(MapWinGIS.Grid oGrid, int c, int r, object nodataValue)
