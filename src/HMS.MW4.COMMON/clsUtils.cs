@@ -46,16 +46,14 @@ namespace HMS.MW4.COMMON
         {
             string strDst = strDstFile.Replace('\\', '/');
             ProcessStartInfo psi = new ProcessStartInfo(strTool,
-                strOptions + " " + Quote(strSrcFile.Replace('\\', '/')) + " " + Quote(strDst));
+                "-q " + strOptions + " " + Quote(strSrcFile.Replace('\\', '/')) + " " + Quote(strDst));
             psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
             psi.RedirectStandardError = true;
             psi.CreateNoWindow = true;
             try
             {
                 using (Process p = Process.Start(psi))
                 {
-                    p.StandardOutput.ReadToEnd();
                     string strErr = p.StandardError.ReadToEnd();
                     p.WaitForExit();
                     if (strErr != "")
