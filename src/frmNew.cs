@@ -261,7 +261,8 @@ namespace VelveVio
                     return;
 
                 // Intermediate WGS84 copies go here. The folder is only created when a conversion
-                // is needed, because "normal" input is read in place.
+                // is needed, because "normal" input is read in place; a 3B42RT.2015 file, which is
+                // always converted, creates it below.
                 string CommonPath = this.txtInpFolder_Cut.Text + "\\WGS84_" + strTimestamp;
                 if (lonLatType != cGRID.LonLatType.normal)
                 {
@@ -279,7 +280,10 @@ namespace VelveVio
                     // A file whose name starts with "3B42RT.2015" always takes this conversion,
                     // whatever Lon/Lat type is selected.
                     if (Path.GetFileName(strFileInp).StartsWith("3B42RT.2015"))
+                    {
+                        Directory.CreateDirectory(CommonPath);
                         cGRID.GRID_TMPA201507_to_WGS84(strFileInp, strFileInpWGS84);
+                    }
                     else{
                         if (lonLatType == cGRID.LonLatType.normal)
                         {

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Windows.Forms;
 using MapWinGIS;
 using Xunit;
 
@@ -81,6 +82,37 @@ namespace VelveVio.Tests
             Assert.Equal(32.25, g.Header.YllCenter, 6);
             Assert.Equal(3313, TestData.Value(g, 0, 0));
             Assert.Equal(1327, TestData.Value(g, 80, 114));
+        }
+
+        [Fact]
+        public void ClipButtonConvertsATmpaFileEvenWithTheNormalType()
+        {
+            string dir = TestData.NewFolder();
+            TestData.Run("gdal_create", "-outsize 1440 480 -ot Int16 -burn 7 " + dir + "/3B42RT.2015072003.tif");
+            using (frmNew f = new frmNew())
+            using (Timer answer = new Timer())
+            {
+                f.Show();
+                TestData.Field<TextBox>(f, "txtInpFolder_Cut").Text = dir;
+                TestData.Field<RadioButton>(f, "radioButton1").Checked = true;
+                // Picks the file in the open dialog, then closes the closing message.
+                answer.Interval = 1000;
+                answer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (top.ActiveControl is ComboBox)
+                        top.ActiveControl.Text = dir + "/3B42RT.2015072003.tif";
+                    top.AcceptButton.PerformClick();
+                };
+                answer.Start();
+                TestData.Field<Button>(f, "butCLIP").PerformClick();
+                answer.Stop();
+            }
+
+            Assert.Single(Directory.GetFiles(Directory.GetDirectories(dir, "WGS84_*")[0]));
+            Grid clip = TestData.Open(Directory.GetFiles(Directory.GetDirectories(dir, "Clip_KOREA_*")[0])[0]);
+            Assert.Equal(123.375, clip.Header.XllCenter, 6);
+            Assert.Equal(7, TestData.Value(clip, 0, 0));
         }
     }
 }

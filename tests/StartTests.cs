@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Windows.Forms;
 using VelveVio.Properties;
 using WindowsFormsApplication1;
@@ -25,12 +24,12 @@ namespace VelveVio.Tests
                 using (frmNew f = new frmNew())
                 {
                     f.Show();
-                    Assert.Equal(5, Field<ComboBox>(f, "cmbZone").Items.Count);
-                    Assert.Equal(7, Field<ComboBox>(f, "cmbUTM").Items.Count);
-                    Assert.Equal(12, Field<ComboBox>(f, "cmbResamplingMethod").Items.Count);
-                    Assert.Equal(50000m, Field<NumericUpDown>(f, "numericUpDown1").Value);
-                    Assert.Equal(dir, Field<TextBox>(f, "txtInpFolder_Cut").Text);
-                    Assert.Equal("C:\\tmp\\GPM\\point\\test_point201601.shp", Field<TextBox>(f, "txtPointSHP").Text);
+                    Assert.Equal(5, TestData.Field<ComboBox>(f, "cmbZone").Items.Count);
+                    Assert.Equal(7, TestData.Field<ComboBox>(f, "cmbUTM").Items.Count);
+                    Assert.Equal(12, TestData.Field<ComboBox>(f, "cmbResamplingMethod").Items.Count);
+                    Assert.Equal(50000m, TestData.Field<NumericUpDown>(f, "numericUpDown1").Value);
+                    Assert.Equal(dir, TestData.Field<TextBox>(f, "txtInpFolder_Cut").Text);
+                    Assert.Equal("C:\\tmp\\GPM\\point\\test_point201601.shp", TestData.Field<TextBox>(f, "txtPointSHP").Text);
                     f.Close();
                 }
                 using (frmOld old = new frmOld())
@@ -44,11 +43,6 @@ namespace VelveVio.Tests
                 Settings.Default.path1 = "";
                 Settings.Default.Save();
             }
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
     }
 }

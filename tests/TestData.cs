@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using MapWinGIS;
 using Xunit;
 
@@ -56,6 +57,14 @@ namespace VelveVio.Tests
         public static double Value(Grid grid, int col, int row)
         {
             return (double)grid.get_Value(col, row);
+        }
+
+        /// <summary>
+        /// A form's private control, as the form's own code reaches it.
+        /// </summary>
+        public static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         /// <summary>
