@@ -430,9 +430,9 @@ namespace VelveVio
             object grid1NoVal = oGrid1.Header.NodataValue;
             object grid2NoVal = oGrid2.Header.NodataValue;
 
-            for (int i = 0; i <= nRow; i++)
+            for (int i = 0; i < nRow; i++)
             {
-                for (int j = 0; j <= nCol; j++)
+                for (int j = 0; j < nCol; j++)
                 {
                    
                     short val1 = 0;
@@ -585,9 +585,9 @@ namespace VelveVio
             // Replace is case-sensitive, so upper-casing lets a lowercase x match too.
             strFunction = strFunction.ToUpper();
 
-            for (int i = 0; i <= nRow; i++)
+            for (int i = 0; i < nRow; i++)
             {
-                for (int j = 0; j <= nCol; j++)
+                for (int j = 0; j < nCol; j++)
                 {
                     
                     short val1 = 0;
