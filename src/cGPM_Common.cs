@@ -40,7 +40,7 @@ namespace VelveVio
             // The upper bound adds 9999 steps so that any value above the last class still falls
             // into this break.
             HMS.MW4.COMMON.clsColor.SetGridColorBreakProperty(gcs,
-                "No Rainfall", iClassValidCount * intStep_mm * intM, (iClassValidCount + 9999) * intStep_mm * intM, System.Drawing.Color.Blue, System.Drawing.Color.Blue,
+                string.Format("{0} < x", iClassValidCount * intStep_mm), iClassValidCount * intStep_mm * intM, (iClassValidCount + 9999) * intStep_mm * intM, System.Drawing.Color.Blue, System.Drawing.Color.Blue,
                 MapWinGIS.ColoringType.Random, MapWinGIS.GradientModel.Linear);
             return gcs;
             

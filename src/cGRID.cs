@@ -102,6 +102,7 @@ namespace VelveVio
             MapWinGIS.Grid m_Grid = new MapWinGIS.Grid();
             m_Grid.Open(oGridFile, MapWinGIS.GridDataType.UnknownDataType, true, MapWinGIS.GridFileType.UseExtension, null);
             Get_Stat_from_MapWinGIS_Grid(m_Grid, bCalcSumAVG, out dblMax_out, out dblAVG_out);
+            m_Grid.Close();
         }
 
         /// <summary>
@@ -218,6 +219,8 @@ namespace VelveVio
                 Boolean bRes9 = false;
                 // With a null name, Save writes to the path given to CreateNew.
                 bRes9 = newGrid.Save(null, MapWinGIS.GridFileType.UseExtension, null);
+                oldGrid.Close();
+                newGrid.Close();
             }
             else if (lonlat_of_this_file == LonLatType.type_3600_1800)
             {
@@ -230,6 +233,7 @@ namespace VelveVio
                 newGrid.Header.XllCenter = -179.95;
                 newGrid.Header.YllCenter = -89.95;
                 newGrid.Save(null, MapWinGIS.GridFileType.UseExtension, null);
+                newGrid.Close();
             }
             else if (lonlat_of_this_file == LonLatType.normal)
             {
@@ -254,6 +258,7 @@ namespace VelveVio
             newGrid.Header.XllCenter = -179.875;
             newGrid.Header.YllCenter = -59.875;
             newGrid.Save(null, MapWinGIS.GridFileType.UseExtension, null);
+            newGrid.Close();
         }
 
         /// <summary>
@@ -487,6 +492,9 @@ namespace VelveVio
                 }
             }
             bool ress = newGrid.Save(strNewfile, MapWinGIS.GridFileType.GeoTiff, null);
+            oGrid1.Close();
+            oGrid2.Close();
+            newGrid.Close();
             return ress;
         }
 
@@ -545,6 +553,8 @@ namespace VelveVio
                     throw ex;
                 }
             }
+            oShp.Close();
+            oGrid1.Close();
             return true;
         }
         /// <summary>
@@ -635,6 +645,8 @@ namespace VelveVio
             {
                 throw new Exception("File Type");
             }
+            oGrid1.Close();
+            newGrid.Close();
             return resSave;
         }
 
@@ -660,6 +672,7 @@ namespace VelveVio
                 string strCellY = dhcell.ToString("F1");
 
                 strMSG = string.Format("사용자가 입력한 입력 자료의{0}좌하단 CELL의 Center 좌표는 {1},{2} 이며,{0}열의 갯수는 {3} {0}행의 갯수는 {4}.  {0}셀간격({5} , {6})로 인식됩니다.", Environment.NewLine, oGrid1.Header.XllCenter , oGrid1.Header.YllCenter , nCol , nRow , strCellX, strCellY );
+                oGrid1.Close();
 
                 if (nCol == 3600 && nRow == 1800 && strCellX=="0.1")
                 {

@@ -41,6 +41,7 @@ namespace VelveVio
                 }
             }
             sb.AppendLine("endsolid " + Path.GetFileNameWithoutExtension(strDEMfile));
+            oGrid.Close();
             // Slashes, as for the grid read above: Mono does not map backslashes in a path with a drive letter.
             File.WriteAllText(strSTLfile.Replace('\\', '/'), sb.ToString());
         }

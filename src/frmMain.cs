@@ -17,6 +17,7 @@ namespace VelveVio
         {
             frmNew f = new frmNew();
             f.ShowDialog();
+            f.Dispose();
         }
 
         /// <summary>
@@ -26,6 +27,7 @@ namespace VelveVio
         {
             WindowsFormsApplication1.frmOld f = new WindowsFormsApplication1.frmOld();
             f.ShowDialog();
+            f.Dispose();
         }
     }
 }

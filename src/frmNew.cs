@@ -298,6 +298,8 @@ namespace VelveVio
                     Grid mwGridInp = new GridClass();
                     mwGridInp.Open(strFileInpWGS84, GridDataType.UnknownDataType, true, GridFileType.UseExtension, null);
                     Grid mwOut = cGRID.ExtractGRID(mwGridInp, clipZoneWellKnown, strFileOut);
+                    mwGridInp.Close();
+                    mwOut.Close();
 
                     this.statusStrip1.Items[0].Text = Path.GetFileNameWithoutExtension(strFileInp);
                     // Progress is computed before counting the current file. With 4 files it shows

@@ -173,6 +173,16 @@ namespace MapWinGIS
         }
 
         /// <summary>
+        /// Lets go of the cells held in memory; the grid is empty until it is opened or created again.
+        /// </summary>
+        public bool Close()
+        {
+            m_header = new GridHeader();
+            m_values = new double[0];
+            return true;
+        }
+
+        /// <summary>
         /// A cell outside the grid reads as the nodata value.
         /// </summary>
         public object get_Value(int Column, int Row)

@@ -115,6 +115,7 @@ namespace HMS_SRA
 
             //this line, make file in another directory
             Grid pRGIS_ExtractedCENTRAL = cGRID.ExtractGRID(pRGrid1, m_myZone, strFilenameClip);
+            pRGrid1.Close();
 
             //Step2 - reprojection and resampling
             GeoProjection proj1 = new GeoProjection();
@@ -126,6 +127,7 @@ namespace HMS_SRA
             // This works on the file that was clipped to disk, not on the grid in memory, so the
             // clip must be written before this runs.
             clsUtils.ConvertRasterSRS(pRGIS_ExtractedCENTRAL.Filename, strFilenameUTM, proj4_1, proj4_2);
+            pRGIS_ExtractedCENTRAL.Close();
             string strRes_Method = cGRID.getGdalMethodString(m_rm);
             clsUtils.ExecuteGridResampling(strFilenameUTM, strRes_Method, m_intCellsize.ToString(), strFilenameResam);
             m_strFilenameResam_Last = strFilenameResam;
