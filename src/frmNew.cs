@@ -830,6 +830,7 @@ namespace VelveVio
         {
             frmOld frmOld = new frmOld();
             frmOld.ShowDialog();
+            frmOld.Dispose();
         }
 
         /// <summary>
