@@ -27,7 +27,7 @@ namespace VelveVio
             this.butOld.TabIndex = 0;
             this.butOld.Text = "2016.1.31 이전 방식";
             this.butOld.UseVisualStyleBackColor = true;
-            this.butOld.Click += new System.EventHandler(this.button1_Click);
+            this.butOld.Click += new System.EventHandler(this.butOld_Click);
             // 
             // butNew
             // 
@@ -37,7 +37,7 @@ namespace VelveVio
             this.butNew.TabIndex = 1;
             this.butNew.Text = "2016.1.31 이후 방식";
             this.butNew.UseVisualStyleBackColor = true;
-            this.butNew.Click += new System.EventHandler(this.button2_Click);
+            this.butNew.Click += new System.EventHandler(this.butNew_Click);
             // 
             // frmMain
             // 

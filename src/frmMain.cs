@@ -11,9 +11,9 @@ namespace VelveVio
         }
 
         /// <summary>
-        /// Wired to butNew's Click; opens frmNew modally.
+        /// Opens frmNew modally.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void butNew_Click(object sender, EventArgs e)
         {
             frmNew f = new frmNew();
             f.ShowDialog();
@@ -21,9 +21,9 @@ namespace VelveVio
         }
 
         /// <summary>
-        /// Wired to butOld's Click; frmOld is in WindowsFormsApplication1.
+        /// frmOld is in WindowsFormsApplication1.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void butOld_Click(object sender, EventArgs e)
         {
             WindowsFormsApplication1.frmOld f = new WindowsFormsApplication1.frmOld();
             f.ShowDialog();
