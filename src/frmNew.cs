@@ -319,7 +319,7 @@ namespace VelveVio
 
                 // Hands this stage's output to the UTM stage.
                 this.txtInpFolder_UTM.Text = this.txtOutFolder_Clip.Text;
-                MessageBox.Show((IWin32Window)this, "변환 완료");
+                MessageBox.Show(this, "변환 완료");
             }
         }
 
@@ -402,7 +402,7 @@ namespace VelveVio
                 // folder, and the following stage is still handed this folder.
                 if (!boolResult)
                 {
-                    MessageBox.Show((IWin32Window)this, strFileInp + " 변환 오류. 이후과정 중단 합니다.");
+                    MessageBox.Show(this, strFileInp + " 변환 오류. 이후과정 중단 합니다.");
                     break;
                 }
 
@@ -420,7 +420,7 @@ namespace VelveVio
             }
             this.toolStripProgressBar1.Value = 0;
             this.txtInpFolder_Resam.Text = this.txtOutFolder_UTM.Text;
-            MessageBox.Show((IWin32Window)this, "변환 완료");
+            MessageBox.Show(this, "변환 완료");
         }
 
         /// <summary>
@@ -481,7 +481,7 @@ namespace VelveVio
             }
             this.toolStripProgressBar1.Value = 0;
             this.txtInpFolder_Accum.Text = this.txtOutFolder_Resam.Text;
-            MessageBox.Show((IWin32Window)this, "변환 완료");
+            MessageBox.Show(this, "변환 완료");
         }
 
         /// <summary>
@@ -580,7 +580,7 @@ namespace VelveVio
                             this.axMap1.LockWindow(tkLockMode.lmLock);
                             GridColorScheme mwGridColorScheme = cGPM_Common.makeGCS(10, 10);
                             int pos = this.axMap1.AddLayerFromFilename(strMapWindowInput, tkFileOpenStrategy.fosRgbImage, true);
-                            this.axMap1.SetImageLayerColorScheme(pos, (object)mwGridColorScheme);
+                            this.axMap1.SetImageLayerColorScheme(pos, mwGridColorScheme);
                             // Layer 1 is moved to the top after each raster is added, which keeps
                             // it above the rasters that keep being stacked.
                             if (boolExistShapefile)
@@ -600,7 +600,7 @@ namespace VelveVio
                             // gives (int)2500/10/10 = 25. Below 100 this is 0.
                             GridColorScheme mwGridColorScheme = cGPM_Common.makeGCS(10, (int)sum2 / 10 / 10);
                             int pos = this.axMap2.AddLayerFromFilename(strMapWindowAccum, tkFileOpenStrategy.fosRgbImage, true);
-                            this.axMap2.SetImageLayerColorScheme(pos, (object)mwGridColorScheme);
+                            this.axMap2.SetImageLayerColorScheme(pos, mwGridColorScheme);
                             if (boolExistShapefile)
                                 this.axMap2.MoveLayerTop(1);
                             if (i == 0)
@@ -635,7 +635,7 @@ namespace VelveVio
             finally
             {
                 this.toolStripProgressBar1.Value = 0;
-                MessageBox.Show((IWin32Window)this, "변환 완료");
+                MessageBox.Show(this, "변환 완료");
             }
         }
 
@@ -669,7 +669,7 @@ namespace VelveVio
                 GC.Collect();
             }
             this.toolStripProgressBar1.Value = 0;
-            MessageBox.Show((IWin32Window)this, "변환 완료");
+            MessageBox.Show(this, "변환 완료");
         }
 
         /// <summary>
@@ -763,7 +763,7 @@ namespace VelveVio
                     GC.Collect();
                 }
                 this.toolStripProgressBar1.Value = 0;
-                MessageBox.Show((IWin32Window)this, strFilenameNew + " 생성 완료");
+                MessageBox.Show(this, strFilenameNew + " 생성 완료");
             }
             catch (Exception ex)
             {
@@ -814,7 +814,7 @@ namespace VelveVio
                     GC.Collect();
                 }
                 this.toolStripProgressBar1.Value = 0;
-                MessageBox.Show((IWin32Window)this, "변환 완료");
+                MessageBox.Show(this, "변환 완료");
             }
             catch (Exception ex)
             {

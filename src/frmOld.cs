@@ -73,7 +73,7 @@ namespace WindowsFormsApplication1
                 Application.DoEvents();
                 clsUtils.logMSG("old " + fileEntries[i]);
             }
-            MessageBox.Show((IWin32Window)this, "변환 완료");
+            MessageBox.Show(this, "변환 완료");
         }
 
         private void InitializeComponent()
