@@ -99,10 +99,10 @@ namespace VelveVio
                                                         bool bCalcSumAVG,
                                                         out double dblMax_out, out double dblAVG_out)
         {
-            MapWinGIS.Grid m_Grid = new MapWinGIS.Grid();
-            m_Grid.Open(oGridFile, MapWinGIS.GridDataType.UnknownDataType, true, MapWinGIS.GridFileType.UseExtension, null);
-            Get_Stat_from_MapWinGIS_Grid(m_Grid, bCalcSumAVG, out dblMax_out, out dblAVG_out);
-            m_Grid.Close();
+            MapWinGIS.Grid oGrid = new MapWinGIS.Grid();
+            oGrid.Open(oGridFile, MapWinGIS.GridDataType.UnknownDataType, true, MapWinGIS.GridFileType.UseExtension, null);
+            Get_Stat_from_MapWinGIS_Grid(oGrid, bCalcSumAVG, out dblMax_out, out dblAVG_out);
+            oGrid.Close();
         }
 
         /// <summary>
@@ -216,9 +216,8 @@ namespace VelveVio
                     }
                 }
 
-                Boolean bRes9 = false;
                 // With a null name, Save writes to the path given to CreateNew.
-                bRes9 = newGrid.Save(null, MapWinGIS.GridFileType.UseExtension, null);
+                newGrid.Save(null, MapWinGIS.GridFileType.UseExtension, null);
                 oldGrid.Close();
                 newGrid.Close();
             }
@@ -369,7 +368,6 @@ namespace VelveVio
             newHeader.NumberCols = maxC - minC + 1;
             newHeader.NumberRows = maxR - minR + 1;
 
-            bool resSave;
             // The lower-left centre is the centre of the south-west cell of the clip.
             originalGrid.CellToProj(minC, maxR, out x, out y);
             newHeader.XllCenter = x;
@@ -380,7 +378,7 @@ namespace VelveVio
             Debug.WriteLine(newHeader.NumberCols);
             Debug.WriteLine(newHeader.NumberRows);
 
-            resSave = newGrid.CreateNew(strNewfile, newHeader, GridDataType.ShortDataType, -9999, true, GridFileType.GeoTiff, null);
+            newGrid.CreateNew(strNewfile, newHeader, GridDataType.ShortDataType, -9999, true, GridFileType.GeoTiff, null);
 
             for(int r = minR; r <= maxR; r++)
             {
@@ -391,7 +389,7 @@ namespace VelveVio
                 }
             }
 
-            resSave = newGrid.Save(strNewfile, GridFileType.GeoTiff, null);
+            newGrid.Save(strNewfile, GridFileType.GeoTiff, null);
 
             return newGrid;
         }
@@ -417,7 +415,7 @@ namespace VelveVio
             {
                 MapWinGIS.GridHeader header = new MapWinGIS.GridHeader();
                 header.CopyFrom(oGrid2.Header);
-                bool createNewGridRes = oGrid1.CreateNew("", header, MapWinGIS.GridDataType.ShortDataType, header.NodataValue, true, MapWinGIS.GridFileType.GeoTiff, null);
+                oGrid1.CreateNew("", header, MapWinGIS.GridDataType.ShortDataType, header.NodataValue, true, MapWinGIS.GridFileType.GeoTiff, null);
                 // Grid 2's nodata value is applied so the nodata test on grid 1 uses it.
                 oGrid1.Header.NodataValue = oGrid2.Header.NodataValue;
             }
@@ -426,7 +424,7 @@ namespace VelveVio
             MapWinGIS.GridHeader newHeader = new MapWinGIS.GridHeader();
             newHeader.CopyFrom(oGrid1.Header);
 
-            bool resCreateNew = newGrid.CreateNew(strNewfile, newHeader, MapWinGIS.GridDataType.ShortDataType, oGrid1.Header.NodataValue, true, MapWinGIS.GridFileType.GeoTiff, null);
+            newGrid.CreateNew(strNewfile, newHeader, MapWinGIS.GridDataType.ShortDataType, oGrid1.Header.NodataValue, true, MapWinGIS.GridFileType.GeoTiff, null);
             newGrid.Header.NodataValue = oGrid1.Header.NodataValue;
 
             int nRow = newHeader.NumberRows;
@@ -517,9 +515,6 @@ namespace VelveVio
             {
                 oGrid1.Open(strGRIDfile1, MapWinGIS.GridDataType.UnknownDataType, true, MapWinGIS.GridFileType.UseExtension, null);
             }
-          
-            int nRow = oGrid1.Header.NumberRows;
-            int nCol = oGrid1.Header.NumberCols;
 
             object grid1NoVal = oGrid1.Header.NodataValue;
 
@@ -580,7 +575,7 @@ namespace VelveVio
             MapWinGIS.GridHeader newHeader = new MapWinGIS.GridHeader();
             newHeader.CopyFrom(oGrid1.Header);
 
-            bool resCreateNew = newGrid.CreateNew(strNewfile, newHeader, MapWinGIS.GridDataType.DoubleDataType, oGrid1.Header.NodataValue, true, MapWinGIS.GridFileType.GeoTiff, null);
+            newGrid.CreateNew(strNewfile, newHeader, MapWinGIS.GridDataType.DoubleDataType, oGrid1.Header.NodataValue, true, MapWinGIS.GridFileType.GeoTiff, null);
             newGrid.Header.NodataValue = oGrid1.Header.NodataValue;
 
             int nRow = newHeader.NumberRows;
