@@ -559,16 +559,16 @@ namespace VelveVio
                     // written.
                     strPrevMapWindowAccum = strMapWindowAccum;
 
-                    double sum1;
+                    double max1;
                     double avg1;
                     cGRID.Get_Stat_from_MapWinGIS_Grid(strMapWindowInput, this.chkCalcSUMAVG.Checked,
-                                                       out sum1, out avg1);
+                                                       out max1, out avg1);
 
-                    double sum2;
+                    double max2;
                     double avg2;
                     {
                         cGRID.Get_Stat_from_MapWinGIS_Grid(strMapWindowAccum, this.chkCalcSUMAVG.Checked,
-                                                           out sum2, out avg2);
+                                                           out max2, out avg2);
                     }
 
                     if (this.chkMapDisplay.Checked)
@@ -591,14 +591,14 @@ namespace VelveVio
                                 this.axMap1.ZoomToLayer(pos);
 
                             this.axMap1.LockWindow(tkLockMode.lmUnlock);
-                            lblRain.Text = string.Format("AVG:{0:F1}   MAX:{1}", avg1, sum1);
+                            lblRain.Text = string.Format("AVG:{0:F1}   MAX:{1}", avg1, max1);
                         }
 
                         {
                             this.axMap2.LockWindow(tkLockMode.lmLock);
-                            // The colour scheme scales with the accumulated value: sum2 = 2500
+                            // The colour scheme scales with the running total's maximum: max2 = 2500
                             // gives (int)2500/10/10 = 25. Below 100 this is 0.
-                            GridColorScheme mwGridColorScheme = cGPM_Common.makeGCS(10, (int)sum2 / 10 / 10);
+                            GridColorScheme mwGridColorScheme = cGPM_Common.makeGCS(10, (int)max2 / 10 / 10);
                             int pos = this.axMap2.AddLayerFromFilename(strMapWindowAccum, tkFileOpenStrategy.fosRgbImage, true);
                             this.axMap2.SetImageLayerColorScheme(pos, mwGridColorScheme);
                             if (boolExistShapefile)
@@ -606,7 +606,7 @@ namespace VelveVio
                             if (i == 0)
                                 this.axMap2.ZoomToLayer(pos);
                             this.axMap2.LockWindow(tkLockMode.lmUnlock);
-                            lblRainAccum.Text = string.Format("AVG:{0:F1}   MAX:{1}", avg2, sum2);
+                            lblRainAccum.Text = string.Format("AVG:{0:F1}   MAX:{1}", avg2, max2);
                         }
                     }
 
