@@ -205,14 +205,13 @@ namespace VelveVio
 
                 // The bounds are fixed rather than read from the header, so the input must be
                 // exactly 1800 columns by 3600 rows.
-                for (int oldRow = 0; oldRow < 1800; oldRow++)
+                for (int oldCol = 0; oldCol < 1800; oldCol++)
                 {
-                    for (int oldCol = 0; oldCol < 3600; oldCol++)
+                    for (int oldRow = 0; oldRow < 3600; oldRow++)
                     {
-                        // Because get_Value takes (column, row), old column c at row r lands at
-                        // new column r, row 1799 - c. Example: old column 10, row 20 goes to new
-                        // column 20, row 1789.
-                        newGrid.set_Value(oldCol,  1800 - oldRow-1, oldGrid.get_Value(oldRow, oldCol));
+                        // Old column c at row r lands at new column r, row 1799 - c. Example: old
+                        // column 10, row 20 goes to new column 20, row 1789.
+                        newGrid.set_Value(oldRow,  1800 - oldCol-1, oldGrid.get_Value(oldCol, oldRow));
                     }
                 }
 
