@@ -527,11 +527,11 @@ namespace VelveVio
                 // without an outline.
                 if (boolExistShapefile)
                 {
-                    int int1 = this.axMap1.AddLayerFromFilename(strshapefile, tkFileOpenStrategy.fosVectorLayer, true);
-                    int int2 = this.axMap2.AddLayerFromFilename(strshapefile, tkFileOpenStrategy.fosVectorLayer, true);
+                    int intShpLayer1 = this.axMap1.AddLayerFromFilename(strshapefile, tkFileOpenStrategy.fosVectorLayer, true);
+                    int intShpLayer2 = this.axMap2.AddLayerFromFilename(strshapefile, tkFileOpenStrategy.fosVectorLayer, true);
                     // The outline is drawn unfilled so the raster under it stays visible.
-                    this.axMap1.set_ShapeLayerDrawFill(int1, false);
-                    this.axMap2.set_ShapeLayerDrawFill(int2, false);
+                    this.axMap1.set_ShapeLayerDrawFill(intShpLayer1, false);
+                    this.axMap2.set_ShapeLayerDrawFill(intShpLayer2, false);
                 }
 
                 this.axMap1.Refresh();
