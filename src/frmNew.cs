@@ -889,8 +889,7 @@ namespace VelveVio
             }
             catch(Exception)
             {
-                string msg = "GPM Data의 유형을 자동 판단할 수 없습니다.";
-                MessageBox.Show(this, msg);
+                MessageBox.Show(this, "GPM Data의 유형을 자동 판단할 수 없습니다.");
             }
         }
 
