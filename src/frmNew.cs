@@ -641,7 +641,7 @@ namespace VelveVio
 
         /// <summary>
         /// Writes an ASC next to each chosen TIF with the same base name. An existing ASC of that
-        /// name is overwritten or appended by ConvertRasterToASC.
+        /// name is replaced by ConvertRasterToASC.
         /// </summary>
         private void butASC_Click(object sender, EventArgs e)
         {
